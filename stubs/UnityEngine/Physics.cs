@@ -53,7 +53,7 @@ namespace UnityEngine
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, LayerMask layerMask)
         {
-            foreach (var c in Colliders(Engine.objects.ToArray()))
+            foreach (var c in Engine.Live<Collider2D>().Where(c => c.enabled))
             {
                 if ((layerMask.value >> c.gameObject.layer & 1) == 0) continue;
                 var b = c.Box();
@@ -63,12 +63,12 @@ namespace UnityEngine
             return null;
         }
 
-        static IEnumerable<Collider2D> Colliders(params GameObject[] owners) => owners.SelectMany(o => o.GetComponents<Collider2D>()).Where(c => c.enabled);
+        static IEnumerable<Collider2D> Colliders(GameObject owner) => owner.GetComponents<Collider2D>().Where(c => c.enabled);
 
         internal static void Step()
         {
             var bodies = Engine.Live<Rigidbody2D>();
-            var ground = Colliders(Engine.objects.ToArray()).Where(c => c.GetComponent<Rigidbody2D>() == null).ToList();
+            var ground = Engine.Live<Collider2D>().Where(c => c.enabled && c.GetComponent<Rigidbody2D>() == null).ToList();
             foreach (var rb in bodies)
             {
                 var t = rb.transform;
