@@ -1,5 +1,5 @@
 /*
- * Each frame, turns the object to face along its current Rigidbody2D velocity.
+ * Each frame, turns the object about the depth axis to face along its current Rigidbody2D velocity.
  */
 using UnityEngine;
 
@@ -14,6 +14,6 @@ public class ArrowShoot : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		transform.rotation = Quaternion.LookRotation (rb.velocity);
+		transform.rotation = Quaternion.AngleAxis (Mathf.Atan2 (rb.velocity.y, rb.velocity.x) * Mathf.Rad2Deg, Vector3.forward);
 	}
 }

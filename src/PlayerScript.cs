@@ -308,7 +308,7 @@ public class PlayerScript : MonoBehaviour
             }
             else
             {
-                tagInt = 0;
+                tagInt = tagInt - 1;
             }
         }
         if (clone != null)

@@ -44,7 +44,6 @@ public class PromoScript : MonoBehaviour
         while (!videoPlayer.isPrepared)
         {
             yield return waitTime;
-            break;
         }
         image.texture = videoPlayer.texture;
         videoPlayer.Play();

@@ -72,8 +72,9 @@ public class HeroTests : GameTest
         var arrow = GameObject.Find("Arrow");
         var (v, q) = (arrow.GetComponent<Rigidbody2D>().velocity, arrow.transform.rotation);
         var speed = (float)Math.Sqrt(v.x * v.x + v.y * v.y);
-        Assert.Equal(v.x / speed, 2 * (q.x * q.z + q.w * q.y), 3);
-        Assert.Equal(v.y / speed, 2 * (q.y * q.z - q.w * q.x), 3);
+        Assert.True(q.x == 0 && q.y == 0);
+        Assert.Equal(v.x / speed, 1 - 2 * q.z * q.z, 3);
+        Assert.Equal(v.y / speed, 2 * q.w * q.z, 3);
         Assert.DoesNotContain("log: arrow", output);
         Do("wait 0.7");
         Assert.Contains("log: arrow", output);

@@ -38,5 +38,14 @@ public class StartTests : GameTest
         Assert.Equal("sound: Promo", output.Last());
         Do("wait 0.1");
         Assert.Equal("scene LachitScene", output[4]);
+
+        output.Clear();
+        Launch("promo");
+        Get<PromoScript>("Promo").videoToPlay.prepareTime = 1.5f;
+        Do("wait 1.5");
+        Assert.DoesNotContain("video: promo", output);
+        Do("wait 0.54");
+        Assert.Contains("video: promo", output);
+        Assert.True(Get<RawImage>("Promo").texture);
     }
 }

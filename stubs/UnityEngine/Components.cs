@@ -209,26 +209,30 @@ namespace UnityEngine.Video
     public class VideoClip : Object
     {
         public double length;
+        public float prepareTime; // stand-in only: the game seconds that Prepare takes
     }
 
-    // Prepare makes it prepared at once; Play plays the clip for its length in game time.
+    // Prepare makes it prepared, with its texture, after the clip's prepareTime; Play plays the clip
+    // for its length in game time.
     public class VideoPlayer : Behaviour
     {
-        public bool playOnAwake = true, isPrepared;
+        public bool playOnAwake = true;
         public VideoSource source;
         public VideoAudioOutputMode audioOutputMode;
         public VideoClip clip;
-        public Texture texture;
-        float end;
+        Texture frame;
+        float end, ready = float.MaxValue;
 
+        public bool isPrepared => Time.time >= ready;
+        public Texture texture => isPrepared ? frame : null;
         public bool isPlaying => Time.time < end;
         public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
         public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
 
         public void Prepare()
         {
-            isPrepared = true;
-            texture = new Texture { name = clip.name };
+            ready = Time.time + clip.prepareTime;
+            frame = new Texture { name = clip.name };
         }
 
         public void Play()

@@ -17,6 +17,7 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public static readonly Vector3 forward = new Vector3(0, 0, 1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public override string ToString() => $"({Mathf.Text(x)}, {Mathf.Text(y)}, {Mathf.Text(z)})";
@@ -27,34 +28,11 @@ namespace UnityEngine
         public float x, y, z, w;
         public static readonly Quaternion identity = new Quaternion { w = 1 };
 
-        // The rotation whose forward axis points along forward, with its up axis toward world up.
-        public static Quaternion LookRotation(Vector3 forward)
+        // The rotation of angle degrees about axis.
+        public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
-            var m = forward.magnitude;
-            if (m == 0) return identity;
-            Vector3 f = new Vector3(forward.x / m, forward.y / m, forward.z / m);
-            Vector3 r = new Vector3(f.z, 0, -f.x);
-            var rm = r.magnitude;
-            r = new Vector3(r.x / rm, 0, r.z / rm);
-            Vector3 u = new Vector3(f.y * r.z, f.z * r.x - f.x * r.z, -f.y * r.x);
-            float trace = r.x + u.y + f.z, s;
-            if (trace > 0)
-            {
-                s = (float)Math.Sqrt(trace + 1) * 2;
-                return new Quaternion { w = s / 4, x = (u.z - f.y) / s, y = (f.x - r.z) / s, z = (r.y - u.x) / s };
-            }
-            if (r.x > u.y && r.x > f.z)
-            {
-                s = (float)Math.Sqrt(1 + r.x - u.y - f.z) * 2;
-                return new Quaternion { w = (u.z - f.y) / s, x = s / 4, y = (u.x + r.y) / s, z = (f.x + r.z) / s };
-            }
-            if (u.y > f.z)
-            {
-                s = (float)Math.Sqrt(1 + u.y - r.x - f.z) * 2;
-                return new Quaternion { w = (f.x - r.z) / s, x = (u.x + r.y) / s, y = s / 4, z = (f.y + u.z) / s };
-            }
-            s = (float)Math.Sqrt(1 + f.z - r.x - u.y) * 2;
-            return new Quaternion { w = (r.y - u.x) / s, x = (f.x + r.z) / s, y = (f.y + u.z) / s, z = s / 4 };
+            double half = angle * Math.PI / 360, m = axis.magnitude, s = Math.Sin(half) / m;
+            return new Quaternion { x = (float)(axis.x * s), y = (float)(axis.y * s), z = (float)(axis.z * s), w = (float)Math.Cos(half) };
         }
 
         public override string ToString() => $"({Mathf.Text(x)}, {Mathf.Text(y)}, {Mathf.Text(z)}, {Mathf.Text(w)})";
@@ -68,7 +46,9 @@ namespace UnityEngine
 
     public static class Mathf
     {
+        public const float Rad2Deg = (float)(180 / Math.PI);
         public static float Abs(float f) => Math.Abs(f);
+        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         internal static string Text(float f) => f.ToString("0.###", CultureInfo.InvariantCulture);
     }
 
