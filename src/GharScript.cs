@@ -10,8 +10,8 @@ public class GharScript : MonoBehaviour {
     public float speed = 0.5f;
 	// Use this for initialization
 	void Start () {
-		int x = PlayerPrefs.GetInt("VolumeState");
-        if (x == 0)
+		int volumeState = PlayerPrefs.GetInt("VolumeState");
+        if (volumeState == 0)
         {
             AudioListener.volume = 0.0f;
         }

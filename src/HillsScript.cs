@@ -11,8 +11,8 @@ public class HillsScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// A missing VolumeState key reads as 0, so any nonzero saved value gives volume 0.5.
-		int x = PlayerPrefs.GetInt("VolumeState");
-        if (x == 0)
+		int volumeState = PlayerPrefs.GetInt("VolumeState");
+        if (volumeState == 0)
         {
             AudioListener.volume = 0.0f;
         }

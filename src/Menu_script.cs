@@ -7,7 +7,7 @@ public class Menu_script : MonoBehaviour
     public Sprite volume_on;
     public Sprite volume_off;
     public Button but_volume;
-    private int is_mute;   //1 means unmute and 0 means mute
+    private int volumeState;   //1 means unmute and 0 means mute
     public CanvasGroup uiConfirmation;
     public Button b1;
     public Button b2;
@@ -20,8 +20,8 @@ public class Menu_script : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        is_mute = PlayerPrefs.GetInt("VolumeState");
-        if (is_mute == 0)
+        volumeState = PlayerPrefs.GetInt("VolumeState");
+        if (volumeState == 0)
         {
             but_volume.image.overrideSprite = volume_off;
             AudioListener.volume = 0;
@@ -90,8 +90,8 @@ public class Menu_script : MonoBehaviour
     }
     public void Click()
     {
-        is_mute = PlayerPrefs.GetInt("VolumeState");
-        if (is_mute == 0)
+        volumeState = PlayerPrefs.GetInt("VolumeState");
+        if (volumeState == 0)
         {
             but_volume.image.overrideSprite = volume_on;
             PlayerPrefs.SetInt("VolumeState", 1);

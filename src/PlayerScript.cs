@@ -61,7 +61,7 @@ public class PlayerScript : MonoBehaviour
     private bool is_banged; //check enemy is banged with runner
     private bool enmy_grounded;
 
-    private int is_mute;
+    private int volumeState;
     AudioSource source;
     private bool isDestroy = true;
 
@@ -162,8 +162,8 @@ public class PlayerScript : MonoBehaviour
         anim = GetComponent<Animator>();				//sets our reference variable to the player's actual Animator
         coll = this.gameObject.GetComponent<BoxCollider2D>();		//gets collider reference for player
 
-        is_mute = PlayerPrefs.GetInt("VolumeState");
-        if (is_mute == 0)
+        volumeState = PlayerPrefs.GetInt("VolumeState");
+        if (volumeState == 0)
         {
             AudioListener.volume = 0;
         }

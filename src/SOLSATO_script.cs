@@ -29,8 +29,8 @@ public class SOLSATO_script : MonoBehaviour
             nextScene = "LachitScene";
         }
 
-        int is_mute = PlayerPrefs.GetInt("VolumeState");
-        if (is_mute == 0)
+        int volumeState = PlayerPrefs.GetInt("VolumeState");
+        if (volumeState == 0)
         {
             AudioListener.volume = 0;
         }

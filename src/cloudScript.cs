@@ -10,10 +10,10 @@ public class cloudScript : MonoBehaviour {
     public float speed = 0.5f;
 	// Use this for initialization
 	void Start () {
-		int x = PlayerPrefs.GetInt("VolumeState");
+		int volumeState = PlayerPrefs.GetInt("VolumeState");
         // PlayerPrefs returns 0 for an absent VolumeState key, so sound stays muted until a
         // nonzero value is saved.
-        if (x == 0)
+        if (volumeState == 0)
         {
             AudioListener.volume = 0.0f;
         }
