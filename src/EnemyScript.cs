@@ -10,14 +10,13 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class EnemyScript : MonoBehaviour {
-	private GameObject player;
 	private Animator anim;
 	private Animator plyrAnim;
 	private bool hit;
 	private float speed;
 	private float groundRadius = 0.2f;
 	private GameObject moreEnemy;
-	private GameObject plyr, canvas1, canvas2, canvas3, canvas4, ui_mgr;
+	private GameObject plyr, ui_mgr;
 	private Image health1, health2, health3, health4;
 	private int health;
 	public float jumpforce;
@@ -45,16 +44,11 @@ public class EnemyScript : MonoBehaviour {
 		plyr = GameObject.Find("Lachit");
 		moreEnemy = GameObject.Find("MoreEnemy");
 
-		canvas1 = GameObject.Find("Canvas/Health1");
-		health1 = canvas1.GetComponent<Image>();
-		canvas2 = GameObject.Find("Canvas/Health2");
-		health2 = canvas2.GetComponent<Image>();
-		canvas3 = GameObject.Find("Canvas/Health3");
-		health3 = canvas3.GetComponent<Image>();
-		canvas4 = GameObject.Find("Canvas/Health4");
-		health4 = canvas4.GetComponent<Image>();
+		health1 = GameObject.Find("Canvas/Health1").GetComponent<Image>();
+		health2 = GameObject.Find("Canvas/Health2").GetComponent<Image>();
+		health3 = GameObject.Find("Canvas/Health3").GetComponent<Image>();
+		health4 = GameObject.Find("Canvas/Health4").GetComponent<Image>();
 		plyrAnim = plyr.GetComponent<Animator>();
-		player = plyr;
 		speed = 3.0f;
 		anim = GetComponent<Animator>();
 		rb = GetComponent<Rigidbody2D>();
@@ -143,7 +137,7 @@ public class EnemyScript : MonoBehaviour {
 		// At the default 0.02 s fixed step this is about speed units per second; at speed 3 it
 		// moves 0.06 per step.
 		transform.position = new Vector3(transform.position.x - speed*0.02f, transform.position.y, transform.position.z);
-		Vector3 worldLeft = Camera.main.ViewportToWorldPoint (new Vector3(0,0,0));
+		Vector3 worldLeft = Camera.main.ViewportToWorldPoint (Vector3.zero);
 		if(transform.position.x < worldLeft.x)
 		{
 			Destroy(gameObject);
@@ -280,7 +274,7 @@ public class EnemyScript : MonoBehaviour {
 		if(col.tag == "PlayerTag")
 		{
 			gameObject.layer = 10;
-			hit = player.GetComponent<PlayerScript>().did_i_hit;
+			hit = plyr.GetComponent<PlayerScript>().did_i_hit;
 			// A rider always takes the else branch, so contact with one costs a life even when
 			// did_i_hit is set.
 			if(hit == true && !is_horse)
