@@ -11,7 +11,6 @@ public class SwipeControl : MonoBehaviour
     Vector3 startPos, endPos;
     RaycastHit hit;
     Ray ray;
-    private static bool isPauseSwipe;
 
     // Use this for initialization
     void Start()
@@ -50,8 +49,7 @@ public class SwipeControl : MonoBehaviour
                 }
                 if (swipeDistance == 0)
                 {
-                    isPauseSwipe = PlayerScript.isPauseClicked;
-                    if (!isPauseSwipe)
+                    if (!PlayerScript.isPauseClicked)
                     {
                         player.GetComponent<PlayerScript>().Hit();
                     } else
