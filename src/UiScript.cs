@@ -16,7 +16,7 @@ public class UiScript : MonoBehaviour
     public Image health3;
     public Image health4;
     public Image health1;
-    private GameObject bird;
+    private GameObject birdSpawner;
     private GameObject plyr;
     private bool isFly;
     private int prev_Score;
@@ -27,8 +27,8 @@ public class UiScript : MonoBehaviour
     void Start()
     {
         plyr= GameObject.Find("Lachit");
-        bird= GameObject.Find("BirdSpawnner");
-        scoreText.text = string.Empty + score;
+        birdSpawner= GameObject.Find("BirdSpawnner");
+        scoreText.text = score.ToString();
         high1 = PlayerPrefs.GetInt("HighScore1", high1);
         high2 = PlayerPrefs.GetInt("HighScore2", high2);
         high3 = PlayerPrefs.GetInt("HighScore3", high3);
@@ -81,7 +81,7 @@ public class UiScript : MonoBehaviour
             score += 20;
         if (player_move == string.Empty)
             score += 100;
-        scoreText.text = string.Empty + score;
+        scoreText.text = score.ToString();
         if(score == 100)
         {
             noOfBirds = 1;
@@ -107,7 +107,7 @@ public class UiScript : MonoBehaviour
                     birdMode = 0;
                 else 
                     birdMode = 1;
-                bird.GetComponent<BirdSpawnScript>().MoreBird(velocity);
+                birdSpawner.GetComponent<BirdSpawnScript>().MoreBird(velocity);
             }
         }
         if(score%1000 == 0 && score-prev_Score>100)
