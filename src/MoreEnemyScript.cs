@@ -9,7 +9,7 @@ public class MoreEnemyScript : MonoBehaviour
     public GameObject EnemyRajput;
     float EnemyInSecond = 3f;	//represents how quick next enemy comes
     private int reset;
-    int enmyCount;
+    int enemyRoll;
     int tagInt;
     private void Start()
     {
@@ -23,21 +23,21 @@ public class MoreEnemyScript : MonoBehaviour
         }
         tagInt = tagInt + 1;
         GameObject clone;
-        Vector3 ptr = Camera.main.ViewportToWorldPoint(new Vector3(0f, 0.30f, 1f));// the pointer vector a
-        Vector3 end = Camera.main.ViewportToWorldPoint(new Vector3(1.10f, 0.30f, 1f));// the pointer vector b
+        Vector3 start = Camera.main.ViewportToWorldPoint(new Vector3(0f, 0.30f, 1f));// left end of the spawn line
+        Vector3 end = Camera.main.ViewportToWorldPoint(new Vector3(1.10f, 0.30f, 1f));// right end, past the view's edge
 
-        enmyCount = UnityEngine.Random.Range(1, 400);
+        enemyRoll = UnityEngine.Random.Range(1, 400);
         if (UiScript.score > 1600)
         {
-            if (enmyCount % 4 == 3)
+            if (enemyRoll % 4 == 3)
             {
                 clone = Instantiate(EnemyDog);
             }
-            else if (enmyCount % 4 == 2)
+            else if (enemyRoll % 4 == 2)
             {
                 clone = Instantiate(EnemyRajput);
             }
-            else if (enmyCount % 4 == 1)
+            else if (enemyRoll % 4 == 1)
             {
                 clone = Instantiate(EnemyGo);
             }
@@ -48,15 +48,15 @@ public class MoreEnemyScript : MonoBehaviour
         }
         else if (UiScript.score > 1000)
         {
-            if (enmyCount % 4 == 3)
+            if (enemyRoll % 4 == 3)
             {
                 clone = Instantiate(EnemyDog);
             }
-            else if (enmyCount % 4 == 2)
+            else if (enemyRoll % 4 == 2)
             {
                 clone = Instantiate(EnemyRajput);
             }
-            else if (enmyCount % 4 == 1)
+            else if (enemyRoll % 4 == 1)
             {
                 clone = Instantiate(EnemyGo);
             }
@@ -67,11 +67,11 @@ public class MoreEnemyScript : MonoBehaviour
         }
         else if (UiScript.score > 500)
         {
-            if (enmyCount % 3 == 2)
+            if (enemyRoll % 3 == 2)
             {
                 clone = Instantiate(EnemyHorse);
             }
-            else if (enmyCount % 3 == 1)
+            else if (enemyRoll % 3 == 1)
             {
                 clone = Instantiate(EnemyRajput);
             }
@@ -82,7 +82,7 @@ public class MoreEnemyScript : MonoBehaviour
         }
         else if (UiScript.score > 300)
         {
-            if (enmyCount % 2 == 0)
+            if (enemyRoll % 2 == 0)
             {
                 clone = Instantiate(EnemyGo);
             }
@@ -96,8 +96,8 @@ public class MoreEnemyScript : MonoBehaviour
             clone = Instantiate(EnemyGo);
         }
         string tagName = "Enemy_" + tagInt;
-        clone.gameObject.tag = tagName;
-        clone.transform.position = new Vector3(end.x, UnityEngine.Random.Range(ptr.y, end.y), end.z);
+        clone.tag = tagName;
+        clone.transform.position = new Vector3(end.x, UnityEngine.Random.Range(start.y, end.y), end.z);
         ScheduleNextEnemy();
     }
 
