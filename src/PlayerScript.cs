@@ -44,7 +44,7 @@ public class PlayerScript : MonoBehaviour
     private GameObject clone;
     private GameObject music;
 
-    private float x_pos;
+    private float coll_width;
     private BoxCollider2D coll;
     private CircleCollider2D cir_coll;
     public int tagInt;
@@ -323,8 +323,8 @@ public class PlayerScript : MonoBehaviour
             }
             if (in_air == true)
             {
-                x_pos = coll.size.x;
-                if (clone.transform.position.x < this.gameObject.transform.position.x - (x_pos / 2))
+                coll_width = coll.size.x;
+                if (clone.transform.position.x < this.gameObject.transform.position.x - (coll_width / 2))
                 {
                     clone.GetComponent<EnemyScript>().isLifeGone = false;
                     isJumpOverEnemy = true;
@@ -343,8 +343,8 @@ public class PlayerScript : MonoBehaviour
                 }
                 if (clone != null)
                 {
-                    x_pos = coll.size.x;
-                    if (clone.transform.position.x > this.gameObject.transform.position.x - (x_pos / 2))
+                    coll_width = coll.size.x;
+                    if (clone.transform.position.x > this.gameObject.transform.position.x - (coll_width / 2))
                     {
                         if ((is_enmy_jump && !is_banged) == true)//running forwarded and jumping both 
                         {
@@ -357,7 +357,7 @@ public class PlayerScript : MonoBehaviour
                     }
                     if (slided)
                     {
-                        if (clone.transform.position.x < this.gameObject.transform.position.x - (x_pos / 2) && (is_enmy_jump && !is_banged) == true)
+                        if (clone.transform.position.x < this.gameObject.transform.position.x - (coll_width / 2) && (is_enmy_jump && !is_banged) == true)
                         {
                             ui_mgr.GetComponent<UiScript>().incrementScore("Hit");
                             did_i_slide = false;
@@ -372,7 +372,7 @@ public class PlayerScript : MonoBehaviour
             /*******ENEMY AND RUNNER COLLISION BY HIT***********/
             if (!is_banged && isJumpOverEnemy)
             {
-                if (clone.transform.position.x < this.gameObject.transform.position.x - (x_pos / 2))
+                if (clone.transform.position.x < this.gameObject.transform.position.x - (coll_width / 2))
                 {
                     ui_mgr.GetComponent<UiScript>().incrementScore("Jump");
                     isJumpOverEnemy = false;
@@ -381,14 +381,14 @@ public class PlayerScript : MonoBehaviour
             }
             if (did_i_slide == true)
             {
-                if (clone.transform.position.x < this.gameObject.transform.position.x - (x_pos / 2) && enmy_grounded)
+                if (clone.transform.position.x < this.gameObject.transform.position.x - (coll_width / 2) && enmy_grounded)
                 {
                     isDestroy = true;
                     did_i_slide = false;
                     is_enmy_jump = false;
                 }
             }
-            else if (clone.transform.position.x < this.gameObject.transform.position.x - (x_pos / 2))
+            else if (clone.transform.position.x < this.gameObject.transform.position.x - (coll_width / 2))
             {
                 isDestroy = true;
                 did_i_slide = false;
@@ -423,7 +423,7 @@ public class PlayerScript : MonoBehaviour
         if (col.tag == "ArrowTag")
         {
             newArrow = col.gameObject;
-            newArrow.gameObject.layer = 10;
+            newArrow.layer = 10;
             Debug.Log("arrow");
         }
     }

@@ -39,7 +39,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
 
         internal void Attach(Component c)
         {
